@@ -103,6 +103,8 @@ namespace Alvario.Tests
             Assert.False(CreateViewModel().LanguageIgnoreItemsCollection[1].IsChecked);
             viewModel.SaveLanguageIgnoreListCommand.Execute(null);
 
+            viewModel.LanguageIgnoreItemsCollection[1].IsChecked = false;
+            viewModel.RemoveIgnoreItemsCommand.Execute(null);
             Assert.Equal(new[] { false, true }, CreateViewModel().LanguageIgnoreItemsCollection.Select(language => language.IsChecked));
             ScannerIgnoreListController unwritable = new ScannerIgnoreListController(Path.Combine(folder, "missing", "IgnoreList.xml"));
             Assert.False(unwritable.SaveLanguageIgnoreList(new List<LanguageIgnoreListItem>()));

@@ -48,10 +48,7 @@ namespace Alvario.Modules.MyComputer.Core.IgnoreList
         public Task<IEnumerable<LanguageIgnoreListItemModel>> InitializeLanguageIgnoreCloneListModels()
         {
             return Task.Run<IEnumerable<LanguageIgnoreListItemModel>>(() => Load().Languages
-                .Select(item => new LanguageIgnoreListItemModel
-                {
-                    LanguageIgnoreListItem = new LanguageIgnoreListItem { Culture = item.Culture, IsChecked = item.IsChecked, IsEnabled = item.IsEnabled },
-                })
+                .Select(item => new LanguageIgnoreListItemModel { LanguageIgnoreListItem = Copy(item) })
                 .ToList());
         }
 
@@ -73,8 +70,16 @@ namespace Alvario.Modules.MyComputer.Core.IgnoreList
 
         public bool SaveLanguageIgnoreList(IList<LanguageIgnoreListItem> languageIgnoreListItems)
         {
-            Load().Languages = languageIgnoreListItems.ToList();
+            Load().Languages = languageIgnoreListItems.Select(Copy).ToList();
             return Save();
+        }
+
+        /// <summary>
+        /// The list and the screen never share language entries, so the screen's ticks reach the file only when saved.
+        /// </summary>
+        private static LanguageIgnoreListItem Copy(LanguageIgnoreListItem item)
+        {
+            return new LanguageIgnoreListItem { Culture = item.Culture, IsChecked = item.IsChecked, IsEnabled = item.IsEnabled };
         }
 
         private ScannerIgnoreList Load()
