@@ -7,8 +7,8 @@ using Dialogs;
 using System.Windows.Forms;
 using Alvario.Common.Helper;
 using Alvario.Infrastructure;
+using Alvario.Infrastructure.MyComputer.FlashScanner.IgnoreList;
 using Alvario.Modules.MyComputer.Core.IgnoreList;
-using Application = Alvario.Infrastructure.MyComputer.FlashScanner.IgnoreList.ScannerIgnoreListItem;
 
 namespace Alvario.Modules.MyComputer.ViewModel.IgnoreList
 {
@@ -156,7 +156,7 @@ namespace Alvario.Modules.MyComputer.ViewModel.IgnoreList
             scannerIgnoreListController.AddToIgnoreList(selectedDirectoryPath);
             var intializer = new ScannerIgnoreListItemModelIntializer();
             // The new item is not checked for IsInvalid, unlike items loaded in the constructor.
-            var tmp = intializer.InitializeUserDefinedDirectory(new ScannerIgnoreListItemModel(), new Application()
+            var tmp = intializer.InitializeUserDefinedDirectory(new ScannerIgnoreListItemModel(), new ScannerIgnoreListItem()
             {
                 DirectoryPath = selectedDirectoryPath,
             });

@@ -1,7 +1,7 @@
 using System;
 using Alvario.Infrastructure;
+using Alvario.Infrastructure.MyComputer.FlashScanner.IgnoreList;
 using Alvario.Modules.MyComputer.Core.IgnoreList;
-using Application = Alvario.Infrastructure.MyComputer.FlashScanner.IgnoreList.LanguageIgnoreListItem;
 
 namespace Alvario.Modules.MyComputer.ViewModel.IgnoreList
 {
@@ -59,7 +59,7 @@ namespace Alvario.Modules.MyComputer.ViewModel.IgnoreList
 
         public Action IsSelectedForDeleteChanged { get; set; }
 
-        public Application LanguageIgnoreListItemModel
+        public LanguageIgnoreListItem LanguageIgnoreListItemModel
         {
             get { return languageIgnoreListItemModel.LanguageIgnoreListItem; }
             set

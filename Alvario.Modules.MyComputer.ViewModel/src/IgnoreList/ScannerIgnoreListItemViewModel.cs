@@ -3,9 +3,9 @@ using System.Collections.Generic;
 using System.Linq;
 using Alvario.Infrastructure;
 using Alvario.Infrastructure.LocalizationUtilities;
+using Alvario.Infrastructure.MyComputer.FlashScanner.IgnoreList;
 using Alvario.Modules.Language.Managers;
 using Alvario.Modules.MyComputer.Core.IgnoreList;
-using Application = Alvario.Infrastructure.MyComputer.FlashScanner.IgnoreList.ScannerIgnoreListItem;
 
 namespace Alvario.Modules.MyComputer.ViewModel.IgnoreList
 {
@@ -34,7 +34,7 @@ namespace Alvario.Modules.MyComputer.ViewModel.IgnoreList
             }
         }
 
-        public Application ScannerIgnoreListItem
+        public ScannerIgnoreListItem ScannerIgnoreListItem
         {
             get { return scannerIgnoreListItemModel.ScannerIgnoreListItem; }
             set
