@@ -16,11 +16,11 @@ namespace Alvario.Modules.Autorun.DeletedBackup
         {
         }
 
-        public DeletedElementsBackupRecord(IEnumerable<DeletedElementInfo> deletedElement)
+        public DeletedElementsBackupRecord(IEnumerable<DeletedElementInfo> deletedElements)
         {
             DeleteTransactionDateTime = DateTime.Now;
             // Snapshots the sequence so later source changes don't alter the record; null throws.
-            DeletedElements = deletedElement.ToList();
+            DeletedElements = deletedElements.ToList();
         }
 
         [XmlElement("CreationTime")]

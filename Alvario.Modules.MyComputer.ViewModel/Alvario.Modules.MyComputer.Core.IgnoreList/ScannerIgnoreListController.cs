@@ -29,7 +29,7 @@ namespace Alvario.Modules.MyComputer.Core.IgnoreList
     public class ScannerIgnoreListController : IScannerIgnoreListController
     {
         private static readonly XmlSerializer Serializer = new XmlSerializer(typeof(ScannerIgnoreList));
-        private readonly ScannerIgnoreListItemModelIntializer intializer = new ScannerIgnoreListItemModelIntializer();
+        private readonly ScannerIgnoreListItemModelIntializer initializer = new ScannerIgnoreListItemModelIntializer();
         private readonly string ignoreListPath;
         private ScannerIgnoreList ignoreList;
 
@@ -41,7 +41,7 @@ namespace Alvario.Modules.MyComputer.Core.IgnoreList
         public Task<IEnumerable<ScannerIgnoreListItemModel>> InitializeIgnoreListModels()
         {
             return Task.Run<IEnumerable<ScannerIgnoreListItemModel>>(() => Load().Directories
-                .Select(item => intializer.InitializeUserDefinedDirectory(new ScannerIgnoreListItemModel(), item))
+                .Select(item => initializer.InitializeUserDefinedDirectory(new ScannerIgnoreListItemModel(), item))
                 .ToList());
         }
 

@@ -50,15 +50,15 @@ namespace Alvario.Modules.MyComputer.ViewModel.FaildedToDeleteFiles
 
         private void SetupFailedToDeleteFilesString()
         {
-            StringBuilder falidedToDeleteFilesFriendlyString = new StringBuilder();
-            foreach (FileResultModel.FileModel deletedFile in notDeletedFiles)
+            StringBuilder failedToDeleteFilesFriendlyString = new StringBuilder();
+            foreach (FileResultModel.FileModel notDeletedFile in notDeletedFiles)
             {
-                StringBuilder stringBuilder = falidedToDeleteFilesFriendlyString.AppendLine(deletedFile.FullName);
+                failedToDeleteFilesFriendlyString.AppendLine(notDeletedFile.FullName);
             }
 
             // One full path per line, each ending in a line break; an empty string when every file
             // was deleted.
-            FailedToDeleteFilesFriendlyString = falidedToDeleteFilesFriendlyString.ToString();
+            FailedToDeleteFilesFriendlyString = failedToDeleteFilesFriendlyString.ToString();
         }
 
         #endregion

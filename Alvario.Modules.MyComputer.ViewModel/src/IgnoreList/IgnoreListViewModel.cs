@@ -112,15 +112,15 @@ namespace Alvario.Modules.MyComputer.ViewModel.IgnoreList
             // Materialized with ToList first because the loop below removes from
             // IgnoreItemsCollection, which cannot be changed while a Where over it is being
             // enumerated.
-            List<ScannerIgnoreListItemViewModel> resultViewModelToRemove = IgnoreItemsCollection.Where(item => item.IsSelectedForDelete).ToList();
+            List<ScannerIgnoreListItemViewModel> resultViewModelsToRemove = IgnoreItemsCollection.Where(item => item.IsSelectedForDelete).ToList();
 
             // The controller is updated before the view collection, so the view only loses items
             // after the controller call returns.
-            scannerIgnoreListController.RemoveIgnoreListItemRange(resultViewModelToRemove.Select(item => item.ScannerIgnoreListItem));
+            scannerIgnoreListController.RemoveIgnoreListItemRange(resultViewModelsToRemove.Select(item => item.ScannerIgnoreListItem));
 
-            foreach (ScannerIgnoreListItemViewModel resultViewModelToRM in resultViewModelToRemove)
+            foreach (ScannerIgnoreListItemViewModel resultViewModelToRemove in resultViewModelsToRemove)
             {
-                bool b = IgnoreItemsCollection.Remove(resultViewModelToRM);
+                IgnoreItemsCollection.Remove(resultViewModelToRemove);
             }
 
             // Removed items were the ticked ones, so this normally turns IsDeleteEnabled off.
@@ -131,7 +131,7 @@ namespace Alvario.Modules.MyComputer.ViewModel.IgnoreList
         {
             // Sends the full language list, ticked or not, with the IsChecked values the
             // checkboxes wrote straight into each item.
-            bool b = scannerIgnoreListController.SaveLanguageIgnoreList(LanguageIgnoreItemsCollection.Select(item => item.LanguageIgnoreListItemModel).ToList());
+            scannerIgnoreListController.SaveLanguageIgnoreList(LanguageIgnoreItemsCollection.Select(item => item.LanguageIgnoreListItemModel).ToList());
         }
 
         private void UploadIgnoreItem()
@@ -154,14 +154,14 @@ namespace Alvario.Modules.MyComputer.ViewModel.IgnoreList
             // The path is stored by the controller first; the view item is then built separately
             // from the same path, so the view does not reload from the controller.
             scannerIgnoreListController.AddToIgnoreList(selectedDirectoryPath);
-            var intializer = new ScannerIgnoreListItemModelIntializer();
+            var initializer = new ScannerIgnoreListItemModelIntializer();
             // The new item is not checked for IsInvalid, unlike items loaded in the constructor.
-            var tmp = intializer.InitializeUserDefinedDirectory(new ScannerIgnoreListItemModel(), new ScannerIgnoreListItem()
+            var scannerIgnoreListItemModel = initializer.InitializeUserDefinedDirectory(new ScannerIgnoreListItemModel(), new ScannerIgnoreListItem()
             {
                 DirectoryPath = selectedDirectoryPath,
             });
 
-            IgnoreItemsCollection.Add(InitializeScannerIgnoreItemViewModel(tmp));
+            IgnoreItemsCollection.Add(InitializeScannerIgnoreItemViewModel(scannerIgnoreListItemModel));
         }
     }
 }

@@ -82,10 +82,10 @@ namespace Alvario.Modules.MyComputer.ViewModel.IgnoreList
         /// </summary>
         private string GetLocalization(IEnumerable<LocalizationPropertyItem> localizationPropertyItems)
         {
-            List<string> localizationTolization = localizationPropertyItems
-                .Select(helper => helper.CanLocalization ? TranslationManager.Instance.Translate(helper.Value) : helper.Value).ToList();
+            List<string> localizedValues = localizationPropertyItems
+                .Select(item => item.CanLocalization ? TranslationManager.Instance.Translate(item.Value) : item.Value).ToList();
 
-            return string.Join(" ", localizationTolization);
+            return string.Join(" ", localizedValues);
         }
 
         private void SetupLocalizationProperties()
