@@ -36,7 +36,7 @@ namespace Alvario.Example
             PrintLanguages(viewModel);
 
             CultureInfo.CurrentUICulture = new CultureInfo("de-DE");
-            ((IIgnoreListViewModel)viewModel).OnLocalizationChanged();
+            viewModel.OnLocalizationChanged();
             Console.WriteLine("Switched to German.");
             PrintFolders(viewModel);
 
